@@ -34,4 +34,62 @@ public class StructureRulesTests
         Assert.Equal("90° E", StructureFacing.Label(facing));
         Assert.Equal((2, 3), StructureFacing.Footprint(3, 2, facing));
     }
+
+    [Fact]
+    public void Build_MatchesListedNamesIgnoringCaseAndKeepsTheFirst()
+    {
+        var structures = StructureRules.Build([Def("mg_turret", "First"), Def("MG_TURRET", "Second"), Def("Random_Hut")]);
+
+        Assert.Equal(["mg_turret First"], structures.Select(entry => entry.Name + " " + entry.Label));
+    }
+
+    [Theory]
+    [InlineData("", "Gate")]
+    [InlineData("Iron Gate closed", "Iron Gate")]
+    public void Build_CutsClosedFromTheLabel(string label, string shown)
+    {
+        Assert.Equal(shown, StructureRules.Build([Def("Gate_Closed", label)]).Single().Label);
+    }
+
+    [Fact]
+    public void Build_MakesTileSizesAtLeastOne()
+    {
+        var entry = StructureRules.Build([Def("MG_Turret", "", 0, -2)]).Single();
+
+        Assert.Equal((1, 1), (entry.TileWidth, entry.TileDepth));
+    }
+
+    [Theory]
+    [InlineData(0, 1, 0f)]
+    [InlineData(9, 5, 20f)]
+    public void RowOffsets_ClampTheCountAndStepByTheLongerSide(int count, int placed, float lastX)
+    {
+        var offsets = StructureRules.RowOffsets(count, 1, 3, 2);
+
+        Assert.Equal(placed, offsets.Count);
+        Assert.Equal(lastX, offsets[^1].X);
+    }
+
+    [Theory]
+    [InlineData(0, -1, 3)]
+    [InlineData(3, 6, 1)]
+    public void Facing_RotateWraps(int facing, int steps, int turned)
+    {
+        Assert.Equal(turned, StructureFacing.Rotate(facing, steps));
+    }
+
+    [Fact]
+    public void Facing_DegreesAndLabelNormalizeTheFacing()
+    {
+        Assert.Equal(90f, StructureFacing.Degrees(5));
+        Assert.Equal("270° W", StructureFacing.Label(-1));
+    }
+
+    [Theory]
+    [InlineData(2, 3, 2)]
+    [InlineData(3, 2, 3)]
+    public void Facing_FootprintTransposesAtEastAndWest(int facing, int width, int depth)
+    {
+        Assert.Equal((width, depth), StructureFacing.Footprint(3, 2, facing));
+    }
 }
