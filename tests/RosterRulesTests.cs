@@ -16,9 +16,7 @@ public class RosterRulesTests
         var roster = RosterRules.Build([Def("Warrior_Bug", "horde", "arachnid", "Warrior"), Def("Light_Trooper"), Def("Merc", "vehicle", "gaia")]);
 
         Assert.Equal(
-            [new(SpawnTab.Federation, "Light Trooper", "Light_Trooper", "Infantry", false, true, false, 1, 1),
-             new(SpawnTab.Arachnids, "Warrior", "Warrior_Bug", "Horde", false, true, false, 1, 1),
-             new SpawnEntry(SpawnTab.Other, "Merc", "Merc", "Vehicle", false, true, false, 1, 1)],
+            [Entry("Light_Trooper", "Light Trooper"), Entry("Warrior_Bug", "Warrior", "Horde", SpawnTab.Arachnids), Entry("Merc", "Merc", "Vehicle", SpawnTab.Other)],
             roster);
     }
 
